@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Linq;
+using Packaging_Tool.global;
+using Microsoft.Win32;
+using static Packaging_Tool.global.GlobalMethods;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Packaging_Tool.forms
+{
+    /// <summary>
+    /// Interaction logic for RevertEnvironmentChanges.xaml
+    /// </summary>
+    public partial class RevertEnvironmentChanges : System.Windows.Window
+    {
+
+        /// <summary>
+        /// Hosts the options for reverting earlier machine changes; ticked boxes are handed on
+        /// together with the progress bar and label that report the work.
+        /// </summary>
+        public RevertEnvironmentChanges()
+        {
+            InitializeComponent();
+        }
+
+        /*************************************************************************************************************** 
+            * FORM EVENTS
+        ***************************************************************************************************************/
+        //Application Window(this) - Apply Changes button
+        private void apply_changes_button_Click(object sender, RoutedEventArgs e)
+        {
+            GlobalLogging.log.Info("User clicked Apply Changes");
+
+            //lets create an ienumerable object containing all ceckboxes
+            IEnumerable<CheckBox> cbChecked = WindowsOptionsStack.Children.OfType<CheckBox>().Concat(ActionStack.Children.OfType<CheckBox>());
+            // This flag turns true as soon as any box is ticked, so false means the user selected
+            // nothing.
+            bool NothingChecked = false;
+            List<CheckBox> myChecboxList = new List<CheckBox>();
+            foreach (CheckBox cb in cbChecked)
+            {
+                if (cb.IsChecked == true)
+                {
+                    NothingChecked = true;
+                    myChecboxList.Add(cb);
+                }
+            }
+
+            // With nothing ticked, the user only gets a warning and no change is attempted.
+            if(NothingChecked == false)
+            {
+                GlobalLogging.log.Info("No options were selected by the user");
+                DialogWarning("Warning", "No options have been selected, please select at least one in order to contine.");
+            } else
+            {
+                // Only the ticked boxes are passed on, so ApplyChanges acts on exactly what the
+                // user selected.
+                RevertEnvChanges.ApplyChanges(myChecboxList, revert_changes_pb, revert_changes_pb_label);
+            }
+        }
+    }
+}
