@@ -22,16 +22,16 @@ namespace Packaging_Tool.global
                 switch (cb.Name)
                 {
                     case "enable_windows_updates_cb":
-                        Report(bar, label, "Enabling Windows Updates...");
+                        Report(label, "Enabling Windows Updates...");
                         Run("sc.exe", "config wuauserv start= auto");
                         Run("sc.exe", "start wuauserv");
                         break;
                     case "enable_windows_firewall_cb":
-                        Report(bar, label, "Enabling Windows Firewall...");
+                        Report(label, "Enabling Windows Firewall...");
                         Run("netsh.exe", "advfirewall set allprofiles state on");
                         break;
                     case "enable_windows_action_center_cb":
-                        Report(bar, label, "Enabling Windows Action Center...");
+                        Report(label, "Enabling Windows Action Center...");
                         GlobalMethods.AddRegKeyHKCU(@"Software\Policies\Microsoft\Windows\Explorer", "DisableNotificationCenter", "00000000", RegistryValueKind.DWord);
                         break;
                 }
@@ -40,14 +40,14 @@ namespace Packaging_Tool.global
 
             // Summed steps can fall short of 100 through rounding, e.g. 3 boxes give 33.33… each.
             bar.Value = 100;
-            Report(bar, label, "All changes have been applied.");
+            Report(label, "All changes have been applied.");
         }
 
-        private static void Report(ProgressBar bar, Label label, string text)
+        private static void Report(Label label, string text)
         {
             label.Content = text;
             // code to allow UI to update while the work runs on the UI thread
-            bar.Dispatcher.Invoke(new Action(() => { }), DispatcherPriority.Background);
+            label.Dispatcher.Invoke(new Action(() => { }), DispatcherPriority.Background);
         }
 
         private static void Run(string fileName, string arguments)
