@@ -36,9 +36,9 @@ namespace Packaging_Tool_Launcher
                 {
                     //Installs DotNet
                     Process DotNetInstallProcess = new Process();
-                    // Path is relative to the current directory, not the executable's folder, so
-                    // the launcher must be started from its own directory.
-                    DotNetInstallProcess.StartInfo.FileName = Environment.CurrentDirectory + "\\Bin\\INST\\windowsdesktop-runtime-6.0.6-win-x64.exe";
+                    // Path is relative to the launcher's own folder, whatever the current
+                    // directory is.
+                    DotNetInstallProcess.StartInfo.FileName = AppContext.BaseDirectory + "Bin\\INST\\windowsdesktop-runtime-6.0.6-win-x64.exe";
                     DotNetInstallProcess.StartInfo.Arguments = "/install /quiet /norestart";
                     DotNetInstallProcess.Start();
                     // Waits for the installer so the main tool does not start before its runtime
@@ -53,7 +53,7 @@ namespace Packaging_Tool_Launcher
 
             //starts main application
             Process StartMainApp = new Process();
-            StartMainApp.StartInfo.FileName = Environment.CurrentDirectory + "\\Bin\\DAT\\Packaging-Tool.exe";
+            StartMainApp.StartInfo.FileName = AppContext.BaseDirectory + "Bin\\DAT\\Packaging-Tool.exe";
             StartMainApp.Start();
             // Exits right after starting the tool without waiting for it.
             Environment.Exit(0);

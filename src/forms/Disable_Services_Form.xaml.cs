@@ -28,6 +28,7 @@ namespace Packaging_Tool.forms
         /// </summary>
         private void CreateClassObjects()
         {
+            GlobalData.service_list.Clear();
             GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB1, ServiceName = "AppX Deployment Service (AppXSVC)", Service = "AppXSvc" });
             GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB2, ServiceName = "BITS", Service = "bits" });
             GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB3, ServiceName = "Client License Service (ClipSVC)", Service = "ClipSvc" });

@@ -30,13 +30,21 @@ namespace Packaging_Tool.forms
 
             if (Directory.Exists(browsed_directory))
             {
-                if (Recursive_search_cb.IsChecked == true)
+                try
                 {
-                    files = Directory.GetFiles(browsed_directory, "*.*", SearchOption.AllDirectories);
+                    if (Recursive_search_cb.IsChecked == true)
+                    {
+                        files = Directory.GetFiles(browsed_directory, "*.*", SearchOption.AllDirectories);
+                    }
+                    else
+                    {
+                        files = Directory.GetFiles(browsed_directory, "*.*", SearchOption.TopDirectoryOnly);
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    files = Directory.GetFiles(browsed_directory, "*.*", SearchOption.TopDirectoryOnly);
+                    files = Array.Empty<string>();
+                    GlobalLogging.log.Error(ex, $"Failed to access directory: ({browsed_directory})");
                 }
 
                 file_count_label.Content = $"File to Scan: {files.Length}";
@@ -140,13 +148,21 @@ namespace Packaging_Tool.forms
 
         /// <summary>
         /// Re-lists files only when the box names an existing directory; otherwise the previous
-        /// list stays.
+        /// list stays. A directory that cannot be listed leaves an empty list.
         /// </summary>
         private void Recursive_search_cb_Checked(object sender, RoutedEventArgs e)
         {
             if (Directory.Exists(directory_tb.Text))
             {
-                files = Directory.GetFiles(directory_tb.Text, "*.*", SearchOption.AllDirectories);
+                try
+                {
+                    files = Directory.GetFiles(directory_tb.Text, "*.*", SearchOption.AllDirectories);
+                }
+                catch (Exception ex)
+                {
+                    files = Array.Empty<string>();
+                    GlobalLogging.log.Error(ex, $"Failed to access directory: ({directory_tb.Text})");
+                }
                 file_count_label.Content = $"File to Scan: {files.Length}";
             }
         }
@@ -155,7 +171,15 @@ namespace Packaging_Tool.forms
         {
             if (Directory.Exists(directory_tb.Text))
             {
-                files = Directory.GetFiles(directory_tb.Text, "*.*", SearchOption.TopDirectoryOnly);
+                try
+                {
+                    files = Directory.GetFiles(directory_tb.Text, "*.*", SearchOption.TopDirectoryOnly);
+                }
+                catch (Exception ex)
+                {
+                    files = Array.Empty<string>();
+                    GlobalLogging.log.Error(ex, $"Failed to access directory: ({directory_tb.Text})");
+                }
                 file_count_label.Content = $"File to Scan: {files.Length}";
             }
         }
@@ -170,8 +194,8 @@ namespace Packaging_Tool.forms
         }
 
         /// <summary>
-        /// Fires on every keystroke, and also when the browse button sets the text. A failure in
-        /// the recursive branch is ignored without logging, and the previous list stays.
+        /// Fires on every keystroke, and also when the browse button sets the text. A directory
+        /// that cannot be listed is logged and leaves an empty list.
         /// </summary>
         private void directory_tb_TextChanged(object sender, TextChangedEventArgs e)
         {
@@ -183,8 +207,10 @@ namespace Packaging_Tool.forms
                     {
                         files = Directory.GetFiles(directory_tb.Text, "*.*", SearchOption.AllDirectories);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        files = Array.Empty<string>();
+                        GlobalLogging.log.Error(ex, $"Failed to access directory from {nameof(directory_tb)} data: ({directory_tb.Text}) .. This can be ignored!");
                     }
                 }
                 else
@@ -195,6 +221,7 @@ namespace Packaging_Tool.forms
                     }
                     catch (Exception ex)
                     {
+                        files = Array.Empty<string>();
                         GlobalLogging.log.Error(ex, $"Failed to access directory from {nameof(directory_tb)} data: ({directory_tb.Text}) .. This can be ignored!");
                     }
                 }

@@ -23,6 +23,7 @@ namespace Packaging_Tool.forms
         /// </summary>
         private void CreateClassObjects()
         {
+            GlobalData.gpo_list.Clear();
             GlobalData.gpo_list.Add(new GPOSettings() { CheckBox = disable_inventory_collector_cb, SettingName = "Disable Inventory Collector" });
         }
 

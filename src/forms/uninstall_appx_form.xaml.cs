@@ -44,6 +44,7 @@ namespace Packaging_Tool.forms
             // Each AppName is also the registry value name, so changing one loses the choice saved
             // under the old name. The list order follows the box numbers, not the layout, which
             // places appx_cb46 and appx_cb47 earlier.
+            GlobalData.appx_list.Clear();
             GlobalData.appx_list.Add(new Appx { CheckBox = appx_cb1 , AppName = "Microsoft.3DBuilder" });
             GlobalData.appx_list.Add(new Appx { CheckBox = appx_cb2 , AppName = "Microsoft.BingFinance" });
             GlobalData.appx_list.Add(new Appx { CheckBox = appx_cb3 , AppName = "Microsoft.BingNews" });
