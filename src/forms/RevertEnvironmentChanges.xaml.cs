@@ -32,22 +32,20 @@ namespace Packaging_Tool.forms
             GlobalLogging.log.Info("User clicked Apply Changes");
 
             //lets create an ienumerable object containing all ceckboxes
-            IEnumerable<CheckBox> cbChecked = WindowsOptionsStack.Children.OfType<CheckBox>().Concat(ActionStack.Children.OfType<CheckBox>());
-            // This flag turns true as soon as any box is ticked, so false means the user selected
-            // nothing.
-            bool NothingChecked = false;
-            List<CheckBox> myChecboxList = new List<CheckBox>();
-            foreach (CheckBox cb in cbChecked)
+            IEnumerable<CheckBox> allCheckBoxes = WindowsOptionsStack.Children.OfType<CheckBox>().Concat(ActionStack.Children.OfType<CheckBox>());
+            bool anyChecked = false;
+            List<CheckBox> checkedBoxes = new List<CheckBox>();
+            foreach (CheckBox cb in allCheckBoxes)
             {
                 if (cb.IsChecked == true)
                 {
-                    NothingChecked = true;
-                    myChecboxList.Add(cb);
+                    anyChecked = true;
+                    checkedBoxes.Add(cb);
                 }
             }
 
             // With nothing ticked, the user only gets a warning and no change is attempted.
-            if(NothingChecked == false)
+            if(anyChecked == false)
             {
                 GlobalLogging.log.Info("No options were selected by the user");
                 DialogWarning("Warning", "No options have been selected, please select at least one in order to contine.");
@@ -55,7 +53,7 @@ namespace Packaging_Tool.forms
             {
                 // Only the ticked boxes are passed on, so ApplyChanges acts on exactly what the
                 // user selected.
-                RevertEnvChanges.ApplyChanges(myChecboxList, revert_changes_pb, revert_changes_pb_label);
+                RevertEnvChanges.ApplyChanges(checkedBoxes, revert_changes_pb, revert_changes_pb_label);
             }
         }
     }

@@ -121,13 +121,13 @@ namespace Packaging_Tool.forms
         private void Select_All_Button_Click(object sender, RoutedEventArgs e)
         {
             //lets create an ienumerable object containing all ceckboxes
-            IEnumerable<CheckBox> cbChecked = uninstall_appx_stack1.Children.OfType<CheckBox>().Concat(uninstall_appx_stack2.Children.OfType<CheckBox>().Concat(uninstall_appx_stack3.Children.OfType<CheckBox>().Concat(uninstall_appx_stack4.Children.OfType<CheckBox>())));
+            IEnumerable<CheckBox> allCheckBoxes = uninstall_appx_stack1.Children.OfType<CheckBox>().Concat(uninstall_appx_stack2.Children.OfType<CheckBox>().Concat(uninstall_appx_stack3.Children.OfType<CheckBox>().Concat(uninstall_appx_stack4.Children.OfType<CheckBox>())));
 
             //Is is checked or unchecked
             if (Select_All_Button.Content.ToString() == "Select All")
             {
                 //check all
-                foreach (CheckBox cb in cbChecked)
+                foreach (CheckBox cb in allCheckBoxes)
                 {
                     // Ticks every box regardless of its current state.
                     cb.IsChecked = true;
@@ -138,7 +138,7 @@ namespace Packaging_Tool.forms
             else
             {
                 //uncheck all 
-                foreach (CheckBox cb in cbChecked)
+                foreach (CheckBox cb in allCheckBoxes)
                 {
                     // Clears every box, including ones that were ticked when the form loaded.
                     cb.IsChecked = false;
