@@ -68,7 +68,7 @@ namespace Packaging_Tool.forms
 
                 // Share of the bar per file, e.g. 8 files give 12.5 each. With zero files it is 0,
                 // which avoids a division by zero.
-                var progress = files.Length > 0 ? (decimal)100 / files.Length : 0m;
+                var progress = files.Length > 0 ? 100.0 / files.Length : 0;
                 FindInFiles_PB.Value = 0;
                 FindInFiles_PB.Visibility = Visibility.Visible;
 
@@ -123,7 +123,7 @@ namespace Packaging_Tool.forms
                         GlobalLogging.log.Error(ex, "Could not read the following file: " + file);
                     }
 
-                    FindInFiles_PB.Value += (double)progress;
+                    FindInFiles_PB.Value += progress;
 
                     Debug.WriteLine("Testing the following file: " + file);
 
