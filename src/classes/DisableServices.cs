@@ -8,7 +8,7 @@ namespace Packaging_Tool.classes
     class DisableServices
     {
         public CheckBox CheckBox { get; set; }
-        public string ServiceName { get; set; }
+        public string DisplayName { get; set; }
         public string Service { get; set; }
     }
 }

@@ -22,38 +22,38 @@ namespace Packaging_Tool.forms
         }
 
         /// <summary>
-        /// Each entry ties a check box to a display name and a service short name. ServiceName is
-        /// also the registry value name, so renaming it makes the box read and write a different
+        /// Each entry ties a check box to a display name and a service short name. DisplayName is
+        /// also the registry value name, so changing one makes the box read and write a different
         /// stored flag.
         /// </summary>
         private void CreateClassObjects()
         {
             GlobalData.service_list.Clear();
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB1, ServiceName = "AppX Deployment Service (AppXSVC)", Service = "AppXSvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB2, ServiceName = "BITS", Service = "bits" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB3, ServiceName = "Client License Service (ClipSVC)", Service = "ClipSvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB4, ServiceName = "Connected User Experiences and Telemetry", Service = "DiagTrack" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB5, ServiceName = "Downloaded Maps Manager", Service = "MapsBroker" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB6, ServiceName = "Geolocation Service", Service = "lfsvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB7, ServiceName = "Internet Connection Sharing (ICS)", Service = "SharedAccess" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB8, ServiceName = "Windows Media Player Network Sharing Service", Service = "WMPNetworkSvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB9, ServiceName = "Microsoft Edge Elevation Service", Service = "MicrosoftEdgeElevationService" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB10, ServiceName = "Microsoft Edge Update Service 1", Service = "edgeupdate" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB11, ServiceName = "Microsoft Edge Update Service 2", Service = "edgeupdatem" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB12, ServiceName = "Program Compatibility Assistant Service", Service = "PcaSvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB13, ServiceName = "Remote Desktop Configuration", Service = "SessionEnv" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB14, ServiceName = "Retail Demo Service", Service = "RetailDemo" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB15, ServiceName = "Time Broker", Service = "TimeBrokerSvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB16, ServiceName = "Windows Error Reporting Service", Service = "WerSvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB17, ServiceName = "Windows Image Acquisition (WIA)", Service = "stisvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB18, ServiceName = "Windows Mobile Hotspot Service", Service = "icssvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB19, ServiceName = "Windows Insider Service", Service = "wisvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB20, ServiceName = "Windows Time", Service = "W32Time" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB21, ServiceName = "Xbox Live Auth Manager", Service = "XblAuthManager" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB22, ServiceName = "Xbox Live Game Save", Service = "XboxNetApiSvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB23, ServiceName = "Xbox Live Networking Service", Service = "XboxNetApiSvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB24, ServiceName = "Xbox Accessory Management Service", Service = "XboxGipSvc" });
-            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB25, ServiceName = "Fax", Service = "Fax" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB1, DisplayName = "AppX Deployment Service (AppXSVC)", Service = "AppXSvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB2, DisplayName = "BITS", Service = "bits" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB3, DisplayName = "Client License Service (ClipSVC)", Service = "ClipSvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB4, DisplayName = "Connected User Experiences and Telemetry", Service = "DiagTrack" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB5, DisplayName = "Downloaded Maps Manager", Service = "MapsBroker" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB6, DisplayName = "Geolocation Service", Service = "lfsvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB7, DisplayName = "Internet Connection Sharing (ICS)", Service = "SharedAccess" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB8, DisplayName = "Windows Media Player Network Sharing Service", Service = "WMPNetworkSvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB9, DisplayName = "Microsoft Edge Elevation Service", Service = "MicrosoftEdgeElevationService" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB10, DisplayName = "Microsoft Edge Update Service 1", Service = "edgeupdate" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB11, DisplayName = "Microsoft Edge Update Service 2", Service = "edgeupdatem" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB12, DisplayName = "Program Compatibility Assistant Service", Service = "PcaSvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB13, DisplayName = "Remote Desktop Configuration", Service = "SessionEnv" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB14, DisplayName = "Retail Demo Service", Service = "RetailDemo" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB15, DisplayName = "Time Broker", Service = "TimeBrokerSvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB16, DisplayName = "Windows Error Reporting Service", Service = "WerSvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB17, DisplayName = "Windows Image Acquisition (WIA)", Service = "stisvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB18, DisplayName = "Windows Mobile Hotspot Service", Service = "icssvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB19, DisplayName = "Windows Insider Service", Service = "wisvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB20, DisplayName = "Windows Time", Service = "W32Time" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB21, DisplayName = "Xbox Live Auth Manager", Service = "XblAuthManager" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB22, DisplayName = "Xbox Live Game Save", Service = "XboxNetApiSvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB23, DisplayName = "Xbox Live Networking Service", Service = "XboxNetApiSvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB24, DisplayName = "Xbox Accessory Management Service", Service = "XboxGipSvc" });
+            GlobalData.service_list.Add(new DisableServices() {CheckBox = Disable_Service_CB25, DisplayName = "Fax", Service = "Fax" });
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace Packaging_Tool.forms
         {
             foreach (var service in GlobalData.service_list)
             {
-                GlobalMethods.GetCurrentUserKeyValue(service.ServiceName, "Software\\JallaTia\\Packaging Tool\\DisableServices\\", out var reg_storage_data);
+                GlobalMethods.GetCurrentUserKeyValue(service.DisplayName, "Software\\JallaTia\\Packaging Tool\\DisableServices\\", out var reg_storage_data);
                 if (int.Parse(reg_storage_data) == 1)
                 {
                     service.CheckBox.IsChecked = true;
@@ -84,11 +84,11 @@ namespace Packaging_Tool.forms
                 // IsChecked is a nullable bool, so an indeterminate box (null) is saved as 0.
                 if (service.CheckBox.IsChecked == true)
                 {
-                    GlobalMethods.AddRegKeyHKCU("Software\\JallaTia\\Packaging Tool\\DisableServices\\", service.ServiceName, "00000001", Microsoft.Win32.RegistryValueKind.DWord);
+                    GlobalMethods.AddRegKeyHKCU("Software\\JallaTia\\Packaging Tool\\DisableServices\\", service.DisplayName, "00000001", Microsoft.Win32.RegistryValueKind.DWord);
                 }
                 else
                 {
-                    GlobalMethods.AddRegKeyHKCU("Software\\JallaTia\\Packaging Tool\\DisableServices\\", service.ServiceName, "00000000", Microsoft.Win32.RegistryValueKind.DWord);
+                    GlobalMethods.AddRegKeyHKCU("Software\\JallaTia\\Packaging Tool\\DisableServices\\", service.DisplayName, "00000000", Microsoft.Win32.RegistryValueKind.DWord);
                 }
             }
             Close();
