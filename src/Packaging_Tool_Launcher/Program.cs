@@ -10,7 +10,7 @@ namespace Packaging_Tool_Launcher
 {
     internal class Program
     {
-        private static readonly bool checkAdmin = true;
+        private static readonly bool checkDotNet = true;
 
         private static void Main(string[] args)
         {
@@ -24,11 +24,11 @@ namespace Packaging_Tool_Launcher
                 DisplayToastNotification();
                 // Runs only after the admin check passed; the quiet runtime install below writes
                 // machine-wide and is expected to run elevated.
-                CheckDNAndStartApp();
+                CheckDotNetAndStartApp();
             }
         }
 
-        private static void CheckDNAndStartApp()
+        private static void CheckDotNetAndStartApp()
         {
             try
             {
@@ -66,8 +66,8 @@ namespace Packaging_Tool_Launcher
             string Key = @"HKEY_LOCAL_MACHINE\SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{8a683f18-94a7-4665-ae48-bd663b522964}";
             string Value = "UninstallString";
 
-            // checkAdmin is always true here, so the registry check always runs.
-            if (checkAdmin == true)
+            // checkDotNet is always true here, so the registry check always runs.
+            if (checkDotNet == true)
             {
                 if (Registry.GetValue(Key, Value, null) == null) return false;
                 else return true;
