@@ -22,6 +22,22 @@ namespace Packaging_Tool.forms
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Lists the files of directory; one that cannot be listed is logged and gives an empty list.
+        /// </summary>
+        private static string[] ListFiles(string directory, SearchOption option)
+        {
+            try
+            {
+                return Directory.GetFiles(directory, "*.*", option);
+            }
+            catch (Exception ex)
+            {
+                GlobalLogging.log.Error(ex, $"Failed to access directory: ({directory})");
+                return Array.Empty<string>();
+            }
+        }
+
         private void Directory_finder_button_Click(object sender, RoutedEventArgs e)
         {
             var browsed_directory = GlobalMethods.DirectoryBrowser();
@@ -30,21 +46,13 @@ namespace Packaging_Tool.forms
 
             if (Directory.Exists(browsed_directory))
             {
-                try
+                if (Recursive_search_cb.IsChecked == true)
                 {
-                    if (Recursive_search_cb.IsChecked == true)
-                    {
-                        files = Directory.GetFiles(browsed_directory, "*.*", SearchOption.AllDirectories);
-                    }
-                    else
-                    {
-                        files = Directory.GetFiles(browsed_directory, "*.*", SearchOption.TopDirectoryOnly);
-                    }
+                    files = ListFiles(browsed_directory, SearchOption.AllDirectories);
                 }
-                catch (Exception ex)
+                else
                 {
-                    files = Array.Empty<string>();
-                    GlobalLogging.log.Error(ex, $"Failed to access directory: ({browsed_directory})");
+                    files = ListFiles(browsed_directory, SearchOption.TopDirectoryOnly);
                 }
 
                 file_count_label.Content = $"File to Scan: {files.Length}";
@@ -154,15 +162,7 @@ namespace Packaging_Tool.forms
         {
             if (Directory.Exists(directory_tb.Text))
             {
-                try
-                {
-                    files = Directory.GetFiles(directory_tb.Text, "*.*", SearchOption.AllDirectories);
-                }
-                catch (Exception ex)
-                {
-                    files = Array.Empty<string>();
-                    GlobalLogging.log.Error(ex, $"Failed to access directory: ({directory_tb.Text})");
-                }
+                files = ListFiles(directory_tb.Text, SearchOption.AllDirectories);
                 file_count_label.Content = $"File to Scan: {files.Length}";
             }
         }
@@ -171,15 +171,7 @@ namespace Packaging_Tool.forms
         {
             if (Directory.Exists(directory_tb.Text))
             {
-                try
-                {
-                    files = Directory.GetFiles(directory_tb.Text, "*.*", SearchOption.TopDirectoryOnly);
-                }
-                catch (Exception ex)
-                {
-                    files = Array.Empty<string>();
-                    GlobalLogging.log.Error(ex, $"Failed to access directory: ({directory_tb.Text})");
-                }
+                files = ListFiles(directory_tb.Text, SearchOption.TopDirectoryOnly);
                 file_count_label.Content = $"File to Scan: {files.Length}";
             }
         }
